@@ -1,0 +1,7 @@
+namespace Seldelor.Compression
+{
+    internal interface ICompressorFactory
+    {
+        ICompressor Create(string acceptedEncodings);
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Seldelor.Config
+{
+	internal interface ICompressionOptions
+	{
+		IEnumerable<string> ExclusionPatterns { get; }
+	}
+}

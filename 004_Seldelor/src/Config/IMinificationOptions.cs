@@ -1,0 +1,8 @@
+namespace Seldelor.Config
+{
+	internal interface IMinificationOptions
+	{
+		IMinificationConfig Css { get; }
+		IMinificationConfig JavaScript { get; }
+	}
+}

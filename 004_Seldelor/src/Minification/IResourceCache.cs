@@ -1,0 +1,10 @@
+using System;
+
+namespace Seldelor.Minification
+{
+	internal interface IResourceCache
+	{
+		IResource GetCachedResource(Uri url);
+		IResource GetPhysicalResource(Uri url);
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Seldelor.Minification
+{
+	internal interface IResourceFactory
+	{
+		IResource CreateFromUrl(Uri url, IResourceMinifier minifier);
+	}
+}

@@ -1,0 +1,7 @@
+namespace Seldelor.Minification
+{
+	public interface IResourceMinifier
+	{
+		string Minify(string content);
+	}
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Text;
+
+namespace Seldelor.Minification
+{
+    internal struct ResourceInfo
+    {
+        public string VirtualPath { get; set; }
+        public string PhysicalPath { get; set; }
+        public Encoding Encoding { get; set; }
+        public DateTime LastWriteTime { get; set; }
+        public AFunc<string, DateTime> LastWriteTimeRetriever { get; set; }
+    }
+}

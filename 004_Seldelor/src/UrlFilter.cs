@@ -1,0 +1,45 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+
+namespace Seldelor
+{
+	internal class UrlFilter
+	{
+		public IEnumerable<string> Exclusions
+		{
+			get { return _urlCache.Where(item => item.Value).Select(item => item.Key); }
+		}
+
+		private readonly IDictionary<string, bool> _urlCache = new Dictionary<string, bool>();
+		private readonly IList<Regex> _filters = new List<Regex>();
+
+		public UrlFilter(IEnumerable<string> filterPatterns)
+		{
+			Verify.NotNull(filterPatterns, "filterPatterns");
+
+			foreach (var pattern in filterPatterns)
+				_filters.Add(new Regex(pattern, RegexOptions.IgnoreCase));
+		}
+
+		public bool Excludes(Uri url)
+		{
+			lock (_urlCache)
+			{
+				var absoluteUrl = url.AbsolutePath.ToLowerInvariant();
+
+				bool isExcluded;
+
+				if (_urlCache.TryGetValue(absoluteUrl, out isExcluded))
+					return isExcluded;
+
+				isExcluded = _filters.Any(filter => filter.IsMatch(absoluteUrl));
+
+				_urlCache.Add(absoluteUrl, isExcluded);
+
+				return isExcluded;
+			}
+		}
+	}
+}

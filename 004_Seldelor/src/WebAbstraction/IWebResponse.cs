@@ -1,0 +1,39 @@
+using System.IO;
+
+namespace Seldelor.WebAbstraction
+{
+    /// <summary>
+    /// Encapsulates <see cref="System.Web.HttpResponse"/> to make it easily testable without
+    /// depending on the the mess with internal .net constructors.
+    /// </summary>
+    internal interface IWebResponse
+    {
+        /// <summary>
+        /// Send a 404: File not found response.
+        /// </summary>
+        void NotFound();
+
+        /// <summary>
+        /// Send a 304: Not Modified response.
+        /// </summary>
+        void NotModified();
+
+        /// <summary>
+        /// Send the resource.
+        /// </summary>
+        /// <param name="resource">Resource contents.</param>
+        void SendResource(Resources.IResource resource, Resources.Compressors.ICompressor compressor);
+    }
+
+    /// <summary>
+    /// Handles common HTTP response headers.
+    /// </summary>
+    internal static class WebResponseHeader
+    {
+        /// <summary>
+        /// Header names for responses whose body depends on the request's accepted encoding.
+        /// </summary>
+        public const string Vary = "Vary";
+        public const string ContentEncoding = "Content-Encoding";
+    }
+}
