@@ -11,7 +11,7 @@ namespace Seldelor.Mvc.Html
 		/// </summary>
 		public static MvcHtmlString CompositeImageResource(this HtmlHelper htmlHelper, string referenceName, IEnumerable<Resource> resources)
 		{
-			return CompositeResourceExtensions.CompositeResource(htmlHelper, ResourceType.Image, referenceName, resources);
+			return CompositeResourceExtensions.CompositeResource(htmlHelper, ResourceType.Png, referenceName, resources);
 		}
 	}
 }

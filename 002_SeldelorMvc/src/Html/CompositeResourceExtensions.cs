@@ -76,7 +76,7 @@ namespace Seldelor.Mvc.Html
 						ResourceNamingUtility.GetDefaultName(resource),
 						new Resources.ResourceUrl(context.Request, resource)
 					)),
-                Mode == ConfigMode.Debug || (Mode == ConfigMode.Auto && context.Request.IsLocal)
+                Mode == ConfigMode.Off || (Mode == ConfigMode.RemoteOnly && context.Request.IsLocal)
 			);
 		}
 
@@ -100,7 +100,7 @@ namespace Seldelor.Mvc.Html
 						resource.Name,
 						new Resources.ResourceUrl(context.Request, resource.ResourceUrl)
 					)),
-                Mode == ConfigMode.Debug || (Mode == ConfigMode.Auto && context.Request.IsLocal)
+                Mode == ConfigMode.Off || (Mode == ConfigMode.RemoteOnly && context.Request.IsLocal)
 			);
 		}
 
@@ -117,7 +117,7 @@ namespace Seldelor.Mvc.Html
             definition.ReferenceResources(resources);
             // Throws if this view already stored a definition with the same reference name, so
             // each group name may appear once per view.
-            htmlHelper.StoreDefinition(definition);
+            ViewDataExtensions.StoreDefinition(htmlHelper, definition);
             
 			using (var writer = new StringWriter())
 			using (var htmlTextWriter = new HtmlTextWriter(writer))

@@ -13,12 +13,12 @@ namespace Seldelor.Mvc.Html
 		/// </summary>
 		public static MvcHtmlString CompositeScriptResource(this HtmlHelper htmlHelper, params string[] resources)
 		{
-			return CompositeResourceExtensions.CompositeResource(htmlHelper, ResourceType.Script, resources);
+			return CompositeResourceExtensions.CompositeResource(htmlHelper, ResourceType.JavaScript, resources);
 		}
 
 		public static MvcHtmlString CompositeScriptResource(this HtmlHelper htmlHelper, IEnumerable<string> resources)
 		{
-			return CompositeResourceExtensions.CompositeResource(htmlHelper, ResourceType.Script, resources);
+			return CompositeResourceExtensions.CompositeResource(htmlHelper, ResourceType.JavaScript, resources);
 		}
 
 		/// <summary>
@@ -26,7 +26,7 @@ namespace Seldelor.Mvc.Html
 		/// </summary>
 		public static MvcHtmlString CompositeScriptResource(this HtmlHelper htmlHelper, string referenceName, IEnumerable<string> resources)
 		{
-		    return CompositeResourceExtensions.CompositeResource(htmlHelper, ResourceType.Script, referenceName, resources);
+		    return CompositeResourceExtensions.CompositeResource(htmlHelper, ResourceType.JavaScript, referenceName, resources);
 		}
 	}
 }

@@ -29,7 +29,7 @@ namespace Seldelor.Mvc.Html
 		/// </summary>
 		public static MvcHtmlString CssSprite(this HtmlHelper htmlHelper, string spriteName, string imageName, string altText, string id)
 		{
-			var spriteDefinition = htmlHelper.RetrieveDefinition(spriteName);
+			var spriteDefinition = ViewDataExtensions.RetrieveDefinition(htmlHelper, spriteName);
 			using (var writer = new StringWriter())
 			using (var htmlTextWriter = new HtmlTextWriter(writer))
 			{

@@ -1,6 +1,7 @@
 namespace Seldelor.Mvc.WebAbstraction
 {
 	using System;
+	using System.IO;
 	using System.Web;
 	using Seldelor.Resources;
 	using Seldelor.WebAbstraction;
@@ -47,6 +48,26 @@ namespace Seldelor.Mvc.WebAbstraction
 			// keep per-encoding variants apart.
 			_response.AppendHeader("Vary", "Accept-Encoding");
 			_response.BinaryWrite(compressor.Compress(resource.Bytes));
+		}
+
+		public void SendResource(Minification.IResource resource, string contentType)
+		{
+			_response.ContentType = contentType;
+			_response.ContentEncoding = resource.Encoding;
+			_response.Cache.SetCacheability(HttpCacheability.Public);
+			_response.Cache.SetLastModified(EnsureLessThanCurrentDateTime(resource.LastWriteTime));
+			_response.BinaryWrite(resource.Bytes);
+		}
+
+		public void AppendHeader(string name, string value)
+		{
+			_response.AppendHeader(name, value);
+		}
+
+		public Stream Filter
+		{
+			get { return _response.Filter; }
+			set { _response.Filter = value; }
 		}
 
 		private static DateTime EnsureLessThanCurrentDateTime(DateTime date)

@@ -24,6 +24,28 @@ namespace Seldelor.Config
       get { return (MinificationOptionsConfigElement)this["javascript"]; }
     }
 
+    [ConfigurationProperty("compression", IsRequired=false)]
+    public CompressionConfigElement Compression
+    {
+      get { return (CompressionConfigElement)this["compression"]; }
+    }
+
+    [ConfigurationProperty("minification", IsRequired=false)]
+    public MinificationConfigElement Minification
+    {
+      get { return (MinificationConfigElement)this["minification"]; }
+    }
+
+    ICompressionOptions IConfigSectionHandler.Compression
+    {
+      get { return Compression; }
+    }
+
+    IMinificationOptions IConfigSectionHandler.Minification
+    {
+      get { return Minification; }
+    }
+
     IMinificationConfig IConfigSectionHandler.Css
     {
       get { return Css; }

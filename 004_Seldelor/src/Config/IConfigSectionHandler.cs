@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace Seldelor.Config
 {
@@ -21,6 +22,16 @@ namespace Seldelor.Config
         /// Optimization settings of the JavaScript minifier.
         /// </summary>
         IMinificationConfig JavaScript { get; }
+
+        /// <summary>
+        /// Settings of the compression module.
+        /// </summary>
+        ICompressionOptions Compression { get; }
+
+        /// <summary>
+        /// Settings of the Seldelor.Minification handlers.
+        /// </summary>
+        IMinificationOptions Minification { get; }
     }
 
     /// <summary>
@@ -42,5 +53,15 @@ namespace Seldelor.Config
         /// Assembly qualified typename of a <see cref="Minifiers.IMinifier"/> implementation.
         /// </summary>
         Type Minifier { get; }
+
+        /// <summary>
+        /// Minification mode of the resource type.
+        /// </summary>
+        MinificationMode Mode { get; }
+
+        /// <summary>
+        /// Patterns of request paths that are served without minification.
+        /// </summary>
+        IEnumerable<string> ExclusionPatterns { get; }
     }
 }

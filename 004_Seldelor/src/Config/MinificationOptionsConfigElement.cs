@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Configuration;
 
 namespace Seldelor.Config
@@ -11,6 +13,23 @@ namespace Seldelor.Config
     public string Minifier
     {
       get { return (string)this["minifier"]; }
+    }
+
+    [ConfigurationProperty("mode", IsRequired = false, DefaultValue = "RemoteOnly")]
+    public MinificationMode Mode
+    {
+      get { return (MinificationMode)this["mode"]; }
+    }
+
+    [ConfigurationProperty("excludes", IsRequired = false)]
+    public ExcludesConfigElementCollection Excludes
+    {
+      get { return (ExcludesConfigElementCollection)this["excludes"]; }
+    }
+
+    IEnumerable<string> IMinificationConfig.ExclusionPatterns
+    {
+      get { return Excludes.OfType<ExcludeConfigElement>().Select(item => item.AbsolutePathPattern); }
     }
 
     Type IMinificationConfig.Minifier

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Web.UI;
 using Seldelor.Localization;
@@ -146,6 +147,22 @@ namespace Seldelor.Extensions
             {
                  writer.RenderCompositeDefinition(definition);
             }
+        }
+
+        /// <summary>
+        /// Picks the tag renderer of a resource type: a link for Css, a script for JavaScript.
+        /// </summary>
+        private static Action<IResourceUrl> GetResourceTypeRenderer(ResourceType resourceType, HtmlTextWriter writer)
+        {
+            switch (resourceType)
+            {
+                case ResourceType.Css:
+                    return writer.RenderCssStyleSheetLink;
+                case ResourceType.JavaScript:
+                    return writer.RenderJavaScriptSourceScript;
+            }
+
+            throw new SeldelorException(string.Format(ExceptionMessages.InvalidResourceTypeSpecified, resourceType));
         }
     }
 }

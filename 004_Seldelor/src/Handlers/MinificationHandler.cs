@@ -33,7 +33,7 @@ namespace Seldelor.Handlers
 
         public void ProcessRequest(IWebContext context, ResourceType resourceType)
         {
-            var resourceCache = context.GetResourceCache();
+            var resourceCache = Extensions.WebContextExtensions.GetResourceCache(context);
 
             try
             {
@@ -81,7 +81,7 @@ namespace Seldelor.Handlers
         {
             IWebRequest request          = context.Request;
             IResourceUrl resourceUrl     = new ResourceUrl(request, request.Url);
-            var resourceBuilderFactory   = context.GetResourceBuilderFactory();
+            var resourceBuilderFactory   = Extensions.WebContextExtensions.GetResourceBuilderFactory(context);
             // The cache entry depends on the physical file, so editing the file evicts the
             // minified copy. For a remote url PhysicalPath is null.
             return resourceCache.GetOrCreateWithFileDependency(new Resources.ResourceUrl(request), () => resourceBuilderFactory.Create(resourceType, resourceUrl).Build(), resourceUrl.PhysicalPath).Resource;

@@ -17,7 +17,7 @@ namespace Seldelor.Handlers
 
         public void ProcessRequest(IWebContext context)
         {
-            var resourceCache = context.GetResourceCache();
+            var resourceCache = Extensions.WebContextExtensions.GetResourceCache(context);
             // The cache is only read here, never filled, so a missing entry answers not found
             // instead of building one.
             var resourceContainer = resourceCache.Get(new Resources.ResourceUrl(context.Request));

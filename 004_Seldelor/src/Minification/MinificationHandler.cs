@@ -51,7 +51,7 @@ namespace Seldelor.Minification
 
 				if (cache == null)
 				{
-					var fileLoader = new FileLoader(path => File.GetLastWriteTimeUtc(path), url => WebContext.Current.MapPath(url.AbsolutePath));
+					var fileLoader = new FileLoader(path => File.GetLastWriteTimeUtc(path), url => WebHost.CurrentContext.Request.MapPath(url.AbsolutePath));
 					var minifier = (IResourceMinifier) Activator.CreateInstance(_options.Minifier);
 					var minificationFilter = new UrlFilter(_options.ExclusionPatterns);
 

@@ -23,6 +23,21 @@ namespace Seldelor.WebAbstraction
         /// </summary>
         /// <param name="resource">Resource contents.</param>
         void SendResource(Resources.IResource resource, Resources.Compressors.ICompressor compressor);
+
+        /// <summary>
+        /// Send a minified file with its content type.
+        /// </summary>
+        void SendResource(Minification.IResource resource, string contentType);
+
+        /// <summary>
+        /// Add a header to the response.
+        /// </summary>
+        void AppendHeader(string name, string value);
+
+        /// <summary>
+        /// Stream the response body is written through.
+        /// </summary>
+        Stream Filter { get; set; }
     }
 
     /// <summary>

@@ -1,5 +1,4 @@
 using Seldelor.Resources;
-using Seldelor.Util.Guards;
 
 namespace Seldelor.WebAbstraction
 {

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Web;
 using Seldelor.Resources;
 using Seldelor.Resources.Compressors;
@@ -47,6 +48,26 @@ namespace Seldelor.WebAbstraction
       // Vary is sent because the body depends on the request's Accept-Encoding header.
       _response.AppendHeader("Vary", "Accept-Encoding");
       _response.BinaryWrite(compressor.Compress(resource.Bytes));
+    }
+
+    public void SendResource(Minification.IResource resource, string contentType)
+    {
+      _response.ContentType = contentType;
+      _response.ContentEncoding = resource.Encoding;
+      _response.Cache.SetCacheability(HttpCacheability.Public);
+      _response.Cache.SetLastModified(EnsureLessThanCurrentDateTime(resource.LastWriteTime));
+      _response.BinaryWrite(resource.Bytes);
+    }
+
+    public void AppendHeader(string name, string value)
+    {
+      _response.AppendHeader(name, value);
+    }
+
+    public Stream Filter
+    {
+      get { return _response.Filter; }
+      set { _response.Filter = value; }
     }
 
     private static DateTime EnsureLessThanCurrentDateTime(DateTime date)

@@ -83,11 +83,11 @@ namespace Seldelor.WebControls
             // otherwise the definition is created once.
             if (Extendable)
             {
-                webPage.GetResourceContext().CreateOrExtendResourceDefinition(Type, referenceName, GetNamedResources(webPage, referenceName));
+                Extensions.WebPageExtensions.GetResourceContext(webPage).CreateOrExtendResourceDefinition(Type, referenceName, GetNamedResources(webPage, referenceName));
             }
             else
             {
-                webPage.GetResourceContext().CreateResourceDefinition(Type, referenceName, GetNamedResources(webPage, referenceName));
+                Extensions.WebPageExtensions.GetResourceContext(webPage).CreateResourceDefinition(Type, referenceName, GetNamedResources(webPage, referenceName));
             }
         }
 

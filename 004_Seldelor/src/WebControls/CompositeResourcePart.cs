@@ -17,7 +17,7 @@ namespace Seldelor.WebControls
             // Entries without their own name get the group name plus their position, e.g. group
             // "site" gives "site-0", "site-1"; URLs are resolved relative to this control before
             // registering.
-            webPage.GetResourceContext().CreateOrExtendResourceDefinition(Type, ReferenceName, Resources.Select((resource, index) =>
+            Extensions.WebPageExtensions.GetResourceContext(webPage).CreateOrExtendResourceDefinition(Type, ReferenceName, Resources.Select((resource, index) =>
                      NamedValue.Create<IResourceUrl>(string.IsNullOrEmpty(resource.ReferenceName) ? ReferenceName + "-" + index : resource.ReferenceName,
                     new ResourceUrl(webPage.Request, ResolveUrl(resource.Url)))));
         }

@@ -39,7 +39,7 @@ namespace Seldelor.WebControls
     {
       // Renders when the page renders, so it includes every definition registered on the page up
       // to that point.
-      var context = new WebPage(this.Page).GetResourceContext();
+      var context = Extensions.WebPageExtensions.GetResourceContext(new WebPage(this.Page));
       var definitions = context.Definitions;
 
       if (this.DebugMode)

@@ -46,7 +46,7 @@ namespace Seldelor.WebControls
         }
 
         /// <summary>
-        /// Debug mode holds when the config mode is Off, when it is Localhost and the request is
+        /// Debug mode holds when the config mode is Off, when it is RemoteOnly and the request is
         /// local, or when the page is shown in a designer.
         /// </summary>
         private bool DebugMode
@@ -54,7 +54,7 @@ namespace Seldelor.WebControls
             get
             {
                 return (_mode == ConfigMode.Off) ||
-                           ((_mode == ConfigMode.Localhost) && Page.Request.IsLocal) ||
+                           ((_mode == ConfigMode.RemoteOnly) && Page.Request.IsLocal) ||
                            (Page.Site != null && Page.Site.DesignMode);
             }
         }
@@ -70,7 +70,7 @@ namespace Seldelor.WebControls
 
             // The sprite definition must already be registered under SpriteName by the time Render
             // runs, for example by a CompositeResource during PreRender.
-            var spriteDefinition = new WebPage(Page).GetResourceContext().GetDefinition(SpriteName);
+            var spriteDefinition = Extensions.WebPageExtensions.GetResourceContext(new WebPage(Page)).GetDefinition(SpriteName);
             writer.RenderCssSprite(spriteDefinition, ImageName, Alt, ID);
         }
     }

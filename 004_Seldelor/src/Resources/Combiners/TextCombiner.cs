@@ -20,11 +20,11 @@ namespace Seldelor.Resources.Combiners
         private static readonly Dictionary<Encoding, int> _rankedEncodings =
             new Dictionary<Encoding, int>
             {
-                { Encoding.Default, 1 },
-                { Encoding.UTF7, 2 },
-                { Encoding.UTF8, 3 },
-                { Encoding.Unicode, 4 },
-                { Encoding.UTF32, 5 }
+                [Encoding.Default] = 1,
+                [Encoding.UTF7] = 2,
+                [Encoding.UTF8] = 3,
+                [Encoding.Unicode] = 4,
+                [Encoding.UTF32] = 5
             };
 
         public IResourceContainer Combine(IResourceUrl virtualUrl, IResourceDefinition definition)

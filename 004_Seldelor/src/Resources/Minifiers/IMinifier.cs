@@ -4,7 +4,7 @@ namespace Seldelor.Resources.Minifiers
     /// Optimizes a input string by abbreviating names, removing redundant rule declarations and 
     /// reordering statements to minimize code size.
     /// </summary>
-    public interface IMinifier
+    public interface IMinifier : Minification.IResourceMinifier
     {
         /// <summary>
         /// Minify the input using the rule set specified in the constructor.
