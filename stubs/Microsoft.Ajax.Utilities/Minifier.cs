@@ -51,7 +51,7 @@ namespace Microsoft.Ajax.Utilities
                 ColorNames = Map<NUglify.Css.CssColor>(settings.ColorNames),
                 CommentMode = Map<NUglify.Css.CssComment>(settings.CommentMode),
                 OutputMode = settings.ExpandOutput ? NUglify.OutputMode.MultipleLines : NUglify.OutputMode.SingleLine,
-                IndentSize = settings.IndentSpaces,
+                Indent = new string(' ', settings.IndentSpaces),
                 WarningLevel = settings.Severity,
                 TermSemicolons = settings.TermSemicolons
             }).Code;
@@ -66,7 +66,7 @@ namespace Microsoft.Ajax.Utilities
             {
                 CollapseToLiteral = settings.CollapseToLiteral,
                 EvalTreatment = Map<NUglify.JavaScript.EvalTreatment>(settings.EvalTreatment),
-                IndentSize = settings.IndentSize,
+                Indent = new string(' ', settings.IndentSize),
                 InlineSafeStrings = settings.InlineSafeStrings,
                 LocalRenaming = Map<NUglify.JavaScript.LocalRenaming>(settings.LocalRenaming),
                 MacSafariQuirks = settings.MacSafariQuirks,

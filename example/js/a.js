@@ -1,0 +1,5 @@
+// first script
+function first(firstArgument) {
+    var firstLocal = firstArgument * 2;
+    return firstLocal;
+}
