@@ -22,8 +22,7 @@ namespace Seldelor.Tests
         [Fact]
         public void CssAndScriptHelpersRenderCompositeTagsAndFilesInModeOff()
         {
-            Assert.Equal("/seldelor.", ExampleSite.Urls(_view, "link")[0].Substring(0, 10));
-            Assert.EndsWith(".site.css.xcr", ExampleSite.Urls(_view, "link")[0]);
+            Assert.Matches(@"^/seldelor\.\w+\.site\.css\.xcr$", ExampleSite.Urls(_view, "link")[0]);
             Assert.Matches(@"^/seldelor\.\w+\.Unnamed\w+\.js\.xcr$", ExampleSite.Urls(_view, "script").Single());
 
             var debug = _site.Get(_site.Off, "mvc").Text;
