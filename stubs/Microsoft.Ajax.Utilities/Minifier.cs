@@ -62,15 +62,16 @@ namespace Microsoft.Ajax.Utilities
         /// </summary>
         public string MinifyJavaScript(string source, CodeSettings settings)
         {
+            // MinifyCode comes first: NUglify's setter resets the options below it.
             return Uglify.Js(source, new NUglify.JavaScript.CodeSettings
             {
+                MinifyCode = settings.MinifyCode,
                 CollapseToLiteral = settings.CollapseToLiteral,
                 EvalTreatment = Map<NUglify.JavaScript.EvalTreatment>(settings.EvalTreatment),
                 Indent = new string(' ', settings.IndentSize),
                 InlineSafeStrings = settings.InlineSafeStrings,
                 LocalRenaming = Map<NUglify.JavaScript.LocalRenaming>(settings.LocalRenaming),
                 MacSafariQuirks = settings.MacSafariQuirks,
-                MinifyCode = settings.MinifyCode,
                 OutputMode = Map<NUglify.OutputMode>(settings.OutputMode),
                 PreserveFunctionNames = settings.PreserveFunctionNames,
                 RemoveFunctionExpressionNames = settings.RemoveFunctionExpressionNames,

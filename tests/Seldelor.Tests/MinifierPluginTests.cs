@@ -38,9 +38,9 @@ namespace Seldelor.Tests
         }
 
         [Fact]
-        public void AjaxJavaScriptMinifierRenamesLocals()
+        public void AjaxJavaScriptMinifierTakesItsOptions()
         {
-            Assert.Equal("function first(n){return n*2}\nfunction second(n){return n+1}\nfunction third(n){return n-1}\n", _site.Get(_site.On, _composites[1]).Text);
+            Assert.Equal("function first(firstArgument){return firstArgument*2}\nfunction second(secondArgument){return secondArgument+1}\nfunction third(thirdArgument){return thirdArgument-1}\n", _site.Get(_site.On, _composites[1]).Text);
         }
     }
 }

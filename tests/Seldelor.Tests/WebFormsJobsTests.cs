@@ -113,7 +113,7 @@ namespace Seldelor.Tests
         [Fact]
         public void MinificationHandlersServeMinifiedCompressedAndNotModified()
         {
-            Assert.Equal("function first(n){return n*2}", _site.Get(_site.On, "handlers/site.js").Text);
+            Assert.Equal("function first(firstArgument){return firstArgument*2}", _site.Get(_site.On, "handlers/site.js").Text);
 
             var css = _site.Get(_site.On, "handlers/site.css", "Accept-Encoding", "gzip");
             Assert.Equal(new[] { "gzip" }, css.Header("Content-Encoding"));
