@@ -31,8 +31,8 @@ namespace Seldelor.Mvc
 		{
 			Verify.NotNull(resources, "resources");
 			// Hashes each Resource as "name: 'url'", so the same URL under a different name yields
-			// a different group name.
-			return GetDefaultName(resources.Select(resource => resource.ToString()));
+			// a different group name. A null entry hashes as an empty one.
+			return GetDefaultName(resources.Select(resource => resource == null ? string.Empty : resource.ToString()));
 		}
 	}
 }

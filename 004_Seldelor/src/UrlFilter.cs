@@ -9,8 +9,14 @@ namespace Seldelor
 	{
 		public IEnumerable<string> Exclusions
 		{
-			get { return _urlCache.Where(item => item.Value).Select(item => item.Key); }
+			get { lock (_urlCache) return _urlCache.Where(item => item.Value).Select(item => item.Key).ToList(); }
 		}
+
+		/// <summary>
+		/// The cache is emptied when it holds this many paths, so distinct request paths cannot grow
+		/// it without bound.
+		/// </summary>
+		private const int MaxCachedUrls = 1000;
 
 		private readonly IDictionary<string, bool> _urlCache = new Dictionary<string, bool>();
 		private readonly IList<Regex> _filters = new List<Regex>();
@@ -35,6 +41,9 @@ namespace Seldelor
 					return isExcluded;
 
 				isExcluded = _filters.Any(filter => filter.IsMatch(absoluteUrl));
+
+				if (_urlCache.Count >= MaxCachedUrls)
+					_urlCache.Clear();
 
 				_urlCache.Add(absoluteUrl, isExcluded);
 

@@ -139,6 +139,8 @@ namespace Seldelor.Tests
             var page = _site.Get(_site.On, "Default.aspx", "Accept-Encoding", "deflate");
             Assert.Equal(new[] { "deflate" }, page.Header("Content-Encoding"));
             Assert.Contains("seldelor-png-icons one", System.Text.Encoding.UTF8.GetString(Decompress(page)));
+            // a coding listed twice, and parameters beside q, still compress the page
+            Assert.Equal(new[] { "gzip" }, _site.Get(_site.On, "Default.aspx", "Accept-Encoding", "gzip;q=1;level=1, GZIP").Header("Content-Encoding"));
 
             var minified = _site.Get(_site.On, "minification/site.js", "Accept-Encoding", "gzip");
             Assert.Equal(new[] { "gzip" }, minified.Header("Content-Encoding"));

@@ -35,7 +35,7 @@ namespace Seldelor.Mvc.WebAbstraction
 			_response.Expires = 525600;
 			_response.ContentEncoding = resource.Encoding;
 			_response.ContentType = resource.GetContentType();
-			_response.Cache.SetLastModified(resource.LastModified);
+			_response.Cache.SetLastModified(EnsureLessThanCurrentDateTime(resource.LastModified));
 			_response.Cache.SetCacheability(HttpCacheability.Public);
 			// Headers are set but no body is written for an empty resource, so the
 			// Content-Encoding and Vary headers are omitted.

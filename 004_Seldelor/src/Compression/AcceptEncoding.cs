@@ -1,11 +1,17 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
 
 namespace Seldelor.Compression
 {
     internal struct AcceptEncoding
     {
+        /// <summary>
+        /// The q parameter of a coding, wherever it stands among the coding's other parameters.
+        /// </summary>
+        private static readonly Regex QualityPattern = new Regex(@";\s*q\s*=\s*(?<q>[^;\s]*)", RegexOptions.IgnoreCase);
+
         private readonly string _coding;
         private readonly float _q;
 
@@ -35,9 +41,10 @@ namespace Seldelor.Compression
 
             var coding = (separatorPosition < 0 ? value : value.Substring(0, separatorPosition)).Trim();
 
-            var qPosition = value.IndexOf('=');
+            var qMatch = QualityPattern.Match(value);
+            float q;
 
-            var quality = (qPosition < 0 ? 1 : Math.Min(1, Math.Max(0, float.Parse(value.Substring(qPosition + 1).Trim(), CultureInfo.InvariantCulture))));
+            var quality = (!qMatch.Success || !float.TryParse(qMatch.Groups["q"].Value, NumberStyles.Float, CultureInfo.InvariantCulture, out q) ? 1 : Math.Min(1, Math.Max(0, q)));
 
             return new AcceptEncoding(coding, quality);
         }

@@ -48,7 +48,7 @@ namespace Seldelor.Compression
             Verify.NotNull(header, "header");
 
             var codings = header.Split(',');
-            var acceptEncodings = codings.Where(item => !String.IsNullOrEmpty((item ?? String.Empty).Trim())).Select(item => AcceptEncoding.Parse(item)).ToDictionary(item => item.Coding.ToLowerInvariant());
+            var acceptEncodings = codings.Where(item => !String.IsNullOrEmpty((item ?? String.Empty).Trim())).Select(item => AcceptEncoding.Parse(item)).GroupBy(item => item.Coding.ToLowerInvariant()).ToDictionary(group => group.Key, group => group.First());
 
             return new AcceptEncodingHeader(header, acceptEncodings);
         }

@@ -5,11 +5,17 @@ namespace Seldelor.Compression
 {
     internal class AcceptEncodingHeaderCache
     {
+        /// <summary>
+        /// The cache is emptied when it holds this many headers, so distinct client headers cannot
+        /// grow it without bound.
+        /// </summary>
+        private const int MaxCachedHeaders = 1000;
+
         private readonly IDictionary<string, AcceptEncodingHeader> _cache = new Dictionary<string, AcceptEncodingHeader>();
 
         public IEnumerable<AcceptEncodingHeader> CachedHeaders
         {
-            get { return _cache.Select(item => item.Value); }
+            get { lock (_cache) return _cache.Select(item => item.Value).ToList(); }
         }
 
         public AcceptEncodingHeader Parse(string header)
@@ -21,7 +27,12 @@ namespace Seldelor.Compression
                 AcceptEncodingHeader cachedHeader;
 
                 if (!_cache.TryGetValue(header, out cachedHeader))
+                {
+                    if (_cache.Count >= MaxCachedHeaders)
+                        _cache.Clear();
+
                     _cache.Add(header, cachedHeader = AcceptEncodingHeader.Parse(header));
+                }
 
                 return cachedHeader;
             }

@@ -54,9 +54,9 @@ namespace Seldelor.Resources
             // example "a.css" requested from /app/page.aspx becomes /app/a.css.
             _virtualUrl     = new Uri(request.Url, resourceUrl);
             _virtualPath    = GetVirtualPath(request.Url, resourceUrl, _virtualUrl);
-            // A plain prefix test: with application path "/app", "/application/x.css" also counts
-            // as local.
-            _isLocalResource = _virtualPath.StartsWith(request.ApplicationPath);
+            // The application path is matched as a whole folder: with application path "/app",
+            // "/app/x.css" is local and "/application/x.css" is not.
+            _isLocalResource = _virtualPath.StartsWith(request.ApplicationPath.TrimEnd('/') + "/");
 
             // Only local urls get a physical path; remote ones keep null.
             _physicalPath   = _isLocalResource ? request.MapPath(_virtualUrl.AbsolutePath) : null;

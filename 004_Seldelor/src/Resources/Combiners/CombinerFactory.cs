@@ -15,15 +15,16 @@ namespace Seldelor.Resources.Combiners
     }
 
     /// <summary>
-    /// The pixel format follows the image format: 8-bit indexed for GIF, 24-bit RGB for JPEG and
-    /// 32-bit ARGB for PNG.
+    /// The pixel format follows the image format: 24-bit RGB for JPEG and 32-bit ARGB for PNG and
+    /// GIF, since no graphics can draw on an indexed bitmap; the GIF encoder reduces the colours
+    /// when it saves.
     /// </summary>
     public ICombiner CreateSpriteCombiner(ResourceType resourceType)
     {
       switch (resourceType)
       {
         case ResourceType.Gif:
-          return new SpriteCombiner(ImageFormat.Gif, PixelFormat.Format8bppIndexed);
+          return new SpriteCombiner(ImageFormat.Gif, PixelFormat.Format32bppArgb);
         case ResourceType.Jpeg:
           return new SpriteCombiner(ImageFormat.Jpeg, PixelFormat.Format24bppRgb);
         case ResourceType.Png:

@@ -49,7 +49,7 @@ namespace Seldelor.Resources.Combiners
                 Compressable = false,
                 Type = definition.ResourceType,
                 Encoding = System.Text.Encoding.Default,
-                LastModified = definition.Resources.Select(item => item.Resource).OfType<IImageResource>().Min(resource => resource.LastModified)
+                LastModified = definition.Resources.Select(item => item.Resource).OfType<IImageResource>().Max(resource => resource.LastModified)
             };
         }
 

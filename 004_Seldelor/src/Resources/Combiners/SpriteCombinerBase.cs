@@ -81,11 +81,11 @@ namespace Seldelor.Resources.Combiners
 
     private static Image LoadImage(IResource resource)
     {
-      // The stream is disposed after Image.FromStream.
-      using (var memoryStream = new MemoryStream(resource.Bytes, false))
-      {
-        return Image.FromStream(memoryStream);
-      }
+      // The stream stays open for the image's lifetime, as GDI+ may read from it again when the
+      // image is drawn; a MemoryStream holds nothing that needs releasing.
+      var memoryStream = new MemoryStream(resource.Bytes, false);
+
+      return Image.FromStream(memoryStream);
     }
   }
 }

@@ -16,7 +16,7 @@ namespace Seldelor.Resources.Combiners
     {
       var imageResources = definition.Resources.Select(item => item.Resource).OfType<IImageResource>();
       
-      // Fails when the definition holds no image resources, so the Min call below always has at
+      // Fails when the definition holds no image resources, so the Max call below always has at
       // least one value.
       if (!imageResources.Any()) throw new SeldelorException(
           string.Format(
@@ -29,7 +29,7 @@ namespace Seldelor.Resources.Combiners
         Compressable = true,
         Type = ResourceType.Css,
         Encoding = Encoding.UTF8,
-        LastModified = imageResources.Min(resource => resource.LastModified)
+        LastModified = imageResources.Max(resource => resource.LastModified)
       };
     }
 

@@ -15,7 +15,7 @@ namespace Seldelor.Resources.Combiners
     {
         /// <summary>
         /// Ranks encodings so the combined text uses the widest encoding present; a higher number
-        /// wins.
+        /// wins, and an encoding missing from the table ranks 0.
         /// </summary>
         private static readonly Dictionary<Encoding, int> _rankedEncodings =
             new Dictionary<Encoding, int>
@@ -39,9 +39,8 @@ namespace Seldelor.Resources.Combiners
                 // of the next, such as a script line without a semicolon.
                 var separator = encoding.GetBytes(Environment.NewLine);
 
-                // LastModified starts at today's UTC midnight and only ever moves earlier, so it
-                // is the earliest resource time but never later than today.
-                var lastModified = DateTime.UtcNow.Date;
+                // LastModified is the latest resource time, so a change to any one file moves it on.
+                var lastModified = DateTime.MinValue;
                 var segments = new List<byte[]>();
                 foreach (var resource in resources)
                 {
@@ -59,7 +58,7 @@ namespace Seldelor.Resources.Combiners
 
                     segments.Add(EnsureBytesEncodedCorrectly(resource, encoding));
                     segments.Add(separator); // guard from concatenation
-                    lastModified = resource.LastModified < lastModified ? resource.LastModified : lastModified;
+                    lastModified = resource.LastModified > lastModified ? resource.LastModified : lastModified;
                 }
 
                 return new Resource
@@ -83,15 +82,20 @@ namespace Seldelor.Resources.Combiners
 
             foreach (var resource in resources)
             {
-                // An encoding that is browser-displayable but missing from the ranking table makes
-                // the dictionary lookup throw.
-                if (!resource.Encoding.IsBrowserDisplay || _rankedEncodings[resource.Encoding] > _rankedEncodings[encoding])
+                if (!resource.Encoding.IsBrowserDisplay || Rank(resource.Encoding) > Rank(encoding))
                 {
                     encoding = resource.Encoding;
                 }
             }
 
             return encoding;
+        }
+
+        private static int Rank(Encoding encoding)
+        {
+            int rank;
+
+            return _rankedEncodings.TryGetValue(encoding, out rank) ? rank : 0;
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Text.RegularExpressions;
 
 namespace Seldelor.Resources.Compressors
 {
@@ -8,6 +9,11 @@ namespace Seldelor.Resources.Compressors
     /// </summary>
     internal struct AcceptEncoding
     {
+        /// <summary>
+        /// The q parameter of a coding, wherever it stands among the coding's other parameters.
+        /// </summary>
+        private static readonly Regex QualityPattern = new Regex(@";\s*q\s*=\s*(?<q>[^;\s]*)", RegexOptions.IgnoreCase);
+
         private readonly string _coding;
         private readonly float _q;
 
@@ -38,11 +44,12 @@ namespace Seldelor.Resources.Compressors
             // "gzip".
             var coding = (index < 0 ? value : value.Substring(0, index)).Trim();
 
-            // Quality is the text after the first '=', clamped to between 0 and 1, and defaults to
-            // 1 when no '=' is present.
-            var qIndex = value.IndexOf('=');
-            // "deflate;q=1.5" gives 1, and text that is not a number makes float.Parse throw.
-            var quality = qIndex < 0 ? 1 : Math.Min(1, Math.Max(0, float.Parse(value.Substring(qIndex + 1).Trim(), CultureInfo.InvariantCulture)));
+            // Quality is the value of the q parameter, clamped to between 0 and 1, and defaults to
+            // 1 when there is no q parameter.
+            var qMatch = QualityPattern.Match(value);
+            float q;
+            // "deflate;q=1.5" gives 1, and a q that is not a number counts as absent.
+            var quality = !qMatch.Success || !float.TryParse(qMatch.Groups["q"].Value, NumberStyles.Float, CultureInfo.InvariantCulture, out q) ? 1 : Math.Min(1, Math.Max(0, q));
 
             return new AcceptEncoding(coding, quality);
         }

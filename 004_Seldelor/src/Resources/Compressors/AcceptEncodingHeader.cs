@@ -58,10 +58,11 @@ namespace Seldelor.Resources.Compressors
 
             var coddings = header.Split(',');
 
-            // Blank entries such as those from a trailing comma are skipped. ToDictionary throws
-            // when a coding is listed twice, even with different case.
+            // Blank entries such as those from a trailing comma are skipped. A coding listed twice,
+            // even with different case, counts once with its first quality.
             var acceptEncoding = coddings.Where(item => !string.IsNullOrEmpty((item ?? string.Empty).Trim())).
-                                          Select(item => AcceptEncoding.Parse(item)).ToDictionary(item => item.Coding.ToLowerInvariant());
+                                          Select(item => AcceptEncoding.Parse(item)).GroupBy(item => item.Coding.ToLowerInvariant()).
+                                          ToDictionary(group => group.Key, group => group.First());
 
             return new AcceptEncodingHeader(header, acceptEncoding);
         }

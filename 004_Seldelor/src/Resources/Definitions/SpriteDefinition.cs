@@ -26,7 +26,7 @@ namespace Seldelor.Resources.Definitions
             Compressable = false,
             Type = ResourceType.Gif,
             Encoding = Encoding.Default,
-            LastModified = new DateTime(DateTime.UtcNow.Year, 1, 1).ToUniversalTime()
+            LastModified = new DateTime(DateTime.UtcNow.Year, 1, 1, 0, 0, 0, DateTimeKind.Utc)
           };
     private readonly IResourceUrlGenerator _urlGenerator;
     private readonly ICombinerFactory _combinerFactory;

@@ -14,10 +14,9 @@ namespace Seldelor.Resources.Loaders
   internal class WebResourceLoader : IResourceLoader
   {
     /// <summary>
-    /// Captures everything after "charset=", so a trailing parameter would be captured along with
-    /// it.
+    /// Captures the charset value up to the next parameter, without the quotes around it.
     /// </summary>
-    private static readonly Regex ContentTypeCharsetPattern = new Regex(";\\s*charset\\s*=\\s*(?<encoding>.+);?");
+    private static readonly Regex ContentTypeCharsetPattern = new Regex(";\\s*charset\\s*=\\s*\"?(?<encoding>[^;\"\\s]+)");
     private readonly IResourceUrl _resourceUrl;
 
     public WebResourceLoader(IResourceUrl resourceUrl)
