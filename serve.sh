@@ -12,7 +12,7 @@ for project in 002_SeldelorMvc/Seldelor.Mvc.csproj 001_SeldelorMinificationYuiCo
   dotnet build "$project" -c Release -nologo -v q
 done
 mkdir -p "$SITE/bin" "$RUN/tmp"
-for assembly in 00*/bin/Release/net48/*.dll; do cp "$assembly" "$SITE/bin/"; done
+for assembly in src/*/bin/Release/net48/*.dll 00*/bin/Release/net48/*.dll; do cp "$assembly" "$SITE/bin/"; done
 cat > "$RUN/nginx.conf" <<CONF
 daemon off;
 worker_processes 1;
