@@ -53,9 +53,9 @@ namespace Seldelor.Extensions
         {
             var groupName = spriteDefinition.ResourceType.ToString().ToLowerInvariant();
 
-                // GetResource runs before the null check, so an unknown imageName fails inside
-                // that call, not at the check below.
-                var sprite = spriteDefinition.GetResource(imageName);
+            // GetResource runs before the null check, so an unknown imageName fails inside
+            // that call, not at the check below.
+            var sprite = spriteDefinition.GetResource(imageName);
             var spriteResource = sprite.Resource as ImageResource;
             var referenceName = spriteDefinition.ReferenceName;
 
@@ -80,7 +80,7 @@ namespace Seldelor.Extensions
             writer.AddAttribute(HtmlTextWriterAttribute.Class, string.Format("seldelor-{0}-{1} {2}", groupName, referenceName, imageName));
             // Every sprite img gets the same src; the CSS picked out by its classes is what shows
             // the right image.
-            writer.AddAttribute(HtmlTextWriterAttribute.Src, WebHost.ApplicationVirtualPath + "/" + "seldelor.sprite.xcr");
+            writer.AddAttribute(HtmlTextWriterAttribute.Src, WebHost.ApplicationVirtualPath + "/seldelor.sprite.xcr");
             // Width and height come from the source image, so the img shows exactly one image's
             // area of the sprite.
             writer.AddAttribute(HtmlTextWriterAttribute.Width, spriteResource.Size.Width.ToString());

@@ -91,9 +91,7 @@ namespace Seldelor.Handlers
         {
             // Same exact-match rule as the virtual handler: only an identical header string yields
             // not modified.
-            bool noModifiedSinceHeaderAttached = string.Compare(request.Headers[WebRequestHeader.IfModifiedSince] ?? string.Empty, resource.LastModified.ToString(DateFormat.RFC1123), System.StringComparison.OrdinalIgnoreCase) == 0;
-
-            return noModifiedSinceHeaderAttached;
+            return string.Compare(request.Headers[WebRequestHeader.IfModifiedSince] ?? string.Empty, resource.LastModified.ToString(DateFormat.RFC1123), System.StringComparison.OrdinalIgnoreCase) == 0;
         }
     }
 }

@@ -48,9 +48,7 @@ namespace Seldelor.Handlers
         {
             // Exact string match against the RFC 1123 form of LastModified; a later or differently
             // formatted header date is treated as modified.
-            bool noModifiedSinceHeaderAttached = string.Compare(request.Headers[WebRequestHeader.IfModifiedSince] ?? string.Empty, resource.LastModified.ToString(DateFormat.RFC1123), System.StringComparison.OrdinalIgnoreCase) == 0;
-            
-            return noModifiedSinceHeaderAttached;
+            return string.Compare(request.Headers[WebRequestHeader.IfModifiedSince] ?? string.Empty, resource.LastModified.ToString(DateFormat.RFC1123), System.StringComparison.OrdinalIgnoreCase) == 0;
         }
     }
 }

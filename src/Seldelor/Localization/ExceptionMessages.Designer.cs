@@ -86,9 +86,9 @@ namespace Seldelor.Localization {
     /// <summary>
     ///   Looks up a localized string similar to Did not expect to find resource for {0}..
     /// </summary>
-    internal static string InconsistantResourceFound {
+    internal static string InconsistentResourceFound {
       get {
-        return ResourceManager.GetString("InconsistantResourceFound", resourceCulture);
+        return ResourceManager.GetString("InconsistentResourceFound", resourceCulture);
       }
     }
     

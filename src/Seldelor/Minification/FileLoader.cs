@@ -5,10 +5,10 @@ namespace Seldelor.Minification
 
     internal class FileLoader : IFileLoader
     {
-        private readonly AFunc<string, DateTime>    _lastWriteTimeRetriever;
-        private readonly AFunc<Uri, string>         _virtualToPhysicalPathMapper;
+        private readonly Func<string, DateTime>    _lastWriteTimeRetriever;
+        private readonly Func<Uri, string>         _virtualToPhysicalPathMapper;
 
-        public FileLoader(AFunc<string, DateTime> lastWriteTimeRetriever, AFunc<Uri, string> virtualToPhysicalPathMapper)
+        public FileLoader(Func<string, DateTime> lastWriteTimeRetriever, Func<Uri, string> virtualToPhysicalPathMapper)
         {
             Verify.NotNull(lastWriteTimeRetriever, "lastWriteTimeRetriever");
             Verify.NotNull(virtualToPhysicalPathMapper, "virtualToPhysicalPathMapper");

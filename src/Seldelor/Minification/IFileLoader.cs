@@ -2,8 +2,6 @@ using System;
 
 namespace Seldelor.Minification
 {
-	public delegate TResult AFunc<TArg1, TResult>(TArg1 arg1);
-
 	internal interface IFileLoader
 	{
 		DateTime GetLastWriteTime(string path);

@@ -9,6 +9,6 @@ namespace Seldelor.Minification
         public string PhysicalPath { get; set; }
         public Encoding Encoding { get; set; }
         public DateTime LastWriteTime { get; set; }
-        public AFunc<string, DateTime> LastWriteTimeRetriever { get; set; }
+        public Func<string, DateTime> LastWriteTimeRetriever { get; set; }
     }
 }

@@ -26,8 +26,8 @@ namespace Seldelor.WebAbstraction
         /// <summary>
         /// Gets/Sets a value in the backing per-request datastore of a resource context.
         /// </summary>
-        /// <param name="ConsoleKey">Identifier key of the stored item.</param>
+        /// <param name="key">Identifier key of the stored item.</param>
         /// <returns>Stored item.</returns>
-        Object this[string ConsoleKey] { get; set; }
+        Object this[string key] { get; set; }
     }
 }

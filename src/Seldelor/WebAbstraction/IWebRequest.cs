@@ -31,7 +31,7 @@ namespace Seldelor.WebAbstraction
         NameValueCollection Headers            { get; }
 
         /// <summary>
-        /// Maps an absolute virtual path to its physical path on the business server.
+        /// Maps an absolute virtual path to its physical path on the web server.
         /// </summary>
         /// <param name="path">Path to resolve.</param>
         /// <returns>Real filesystem path.</returns>

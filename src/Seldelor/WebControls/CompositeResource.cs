@@ -91,7 +91,7 @@ namespace Seldelor.WebControls
             }
         }
 
-        internal IEnumerable<INamedValue<IResourceUrl>> GetNamedResources(IWebPage webPage, string defintion)
+        internal IEnumerable<INamedValue<IResourceUrl>> GetNamedResources(IWebPage webPage, string definition)
         {
             // Each URL is resolved against this control, so "~/" and relative paths resolve as the
             // markup expects.

@@ -1,6 +1,5 @@
 using Seldelor.Resources.Loaders;
 using Seldelor.Resources.Minifiers;
-using ResourceTypeX = Seldelor.Resources.ResourceType;
 
 namespace Seldelor.Resources.Builders
 {
@@ -28,17 +27,17 @@ namespace Seldelor.Resources.Builders
         {
             // The builder runs lazily inside the container, so loading and minifying happen on
             // first access to Resource, not when Build is called.
-            return new ResourceContainer(ResourceTypeX.Css, _resourceUrl, () => 
+            return new ResourceContainer(ResourceType.Css, _resourceUrl, () => 
                                                                         {
                                                                             ResourceData data = _resourceLoaderFactory.Create(_resourceUrl).LoadData();
                                                                             // Bytes are decoded with the source encoding and
                                                                             // re-encoded with the same one, so the minified
                                                                             // output keeps the source encoding.
-                                                                            string css = _minifierFactory.Create(ResourceTypeX.Css).Minify(data.Encoding.GetString(data.Bytes));
+                                                                            string css = _minifierFactory.Create(ResourceType.Css).Minify(data.Encoding.GetString(data.Bytes));
 
                                                                             return new Resource() 
                                                                                         {
-                                                                                            Type = ResourceTypeX.Css, 
+                                                                                            Type = ResourceType.Css, 
                                                                                             Bytes = data.Encoding.GetBytes(css), 
                                                                                             LastModified = data.LastModified, 
                                                                                             Encoding = data.Encoding, 

@@ -47,10 +47,10 @@ namespace Seldelor.Resources.Combiners
                            };
 
       // Sorting by name makes the layout deterministic. Non-image resources are silently skipped.
-      var gifs = resources.OrderBy(item => item.Name).Where(item => typeof (IImageResource).IsAssignableFrom(item.Value.Resource.GetType()));
+      var images = resources.OrderBy(item => item.Name).Where(item => typeof (IImageResource).IsAssignableFrom(item.Value.Resource.GetType()));
       // Images of equal height share a row, and rows run from shortest to tallest. For example,
       // heights 16,16,32 give rows at Y=0 and Y=17.
-      var groups = gifs.GroupBy(item => ((IImageResource) item.Value.Resource).Size.Height).OrderBy(grouping => grouping.Key);
+      var groups = images.GroupBy(item => ((IImageResource) item.Value.Resource).Size.Height).OrderBy(grouping => grouping.Key);
 
       foreach (var group in groups)
       {

@@ -53,7 +53,7 @@ namespace Seldelor.Resources.Combiners
 
                     if (definition.ResourceType != resource.Type)
                     {
-                        throw new SeldelorException(string.Format(ExceptionMessages.InconsistantResourceFound, definition.ReferenceName, definition.ResourceType));
+                        throw new SeldelorException(string.Format(ExceptionMessages.InconsistentResourceFound, definition.ReferenceName, definition.ResourceType));
                     }
 
                     segments.Add(EnsureBytesEncodedCorrectly(resource, encoding));
@@ -63,7 +63,7 @@ namespace Seldelor.Resources.Combiners
 
                 return new Resource
                 {
-                    Bytes = CombineSegements(segments),
+                    Bytes = CombineSegments(segments),
                     LastModified = lastModified,
                     Type = definition.ResourceType,
                     Encoding = encoding,
@@ -112,7 +112,7 @@ namespace Seldelor.Resources.Combiners
             return Encoding.Convert(resource.Encoding, encoding, resource.Bytes);
         }
 
-        private static byte[] CombineSegements(IEnumerable<byte[]> segments)
+        private static byte[] CombineSegments(IEnumerable<byte[]> segments)
         {
             // The array is sized from the sum of all segment lengths, so the copy loop fills it
             // exactly with no resizing.

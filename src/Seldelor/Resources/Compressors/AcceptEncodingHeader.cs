@@ -56,11 +56,11 @@ namespace Seldelor.Resources.Compressors
         {
             Verify.NotNull(header, "header");
 
-            var coddings = header.Split(',');
+            var codings = header.Split(',');
 
             // Blank entries such as those from a trailing comma are skipped. A coding listed twice,
             // even with different case, counts once with its first quality.
-            var acceptEncoding = coddings.Where(item => !string.IsNullOrEmpty((item ?? string.Empty).Trim())).
+            var acceptEncoding = codings.Where(item => !string.IsNullOrEmpty((item ?? string.Empty).Trim())).
                                           Select(item => AcceptEncoding.Parse(item)).GroupBy(item => item.Coding.ToLowerInvariant()).
                                           ToDictionary(group => group.Key, group => group.First());
 
