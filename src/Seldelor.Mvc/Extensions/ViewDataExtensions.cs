@@ -55,7 +55,6 @@ namespace Seldelor.Mvc.Extensions
 
 			var viewData = htmlHelper.ViewContext.ViewData;
             Dictionary<string, IResourceDefinition> definitions = null;
-            IResourceDefinition definition;
 
 			lock (SyncLock)
 			{
@@ -69,10 +68,8 @@ namespace Seldelor.Mvc.Extensions
 					throw new SeldelorException(string.Format(ExceptionMessages.UnknownDefinitionReferenceName, referenceName));
 				}
 
-			    definition = definitions[referenceName];
+			    return definitions[referenceName];
 			}
-
-		    return definition;
 		}
 	}
 }

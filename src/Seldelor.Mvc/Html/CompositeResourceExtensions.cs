@@ -94,7 +94,7 @@ namespace Seldelor.Mvc.Html
 			(
 				htmlHelper, context.GetResourceDefinitionFactory().Create(resourceType, referenceName),
 				resources
-					.Where(resource => !(resource == null))
+					.Where(resource => resource != null)
 					.Select(resource => NamedValue.Create<IResourceUrl>
 					(
 						resource.Name,

@@ -11,7 +11,7 @@ namespace Seldelor.Mvc.WebAbstraction
 	{
 		private readonly IWebCache _cache;
 		private readonly IWebRequest _request;
-		private readonly IWebResponse _resposne;
+		private readonly IWebResponse _response;
 		private readonly HttpContextBase _context;
 
 		public IWebCache Cache
@@ -26,7 +26,7 @@ namespace Seldelor.Mvc.WebAbstraction
 
 		public IWebResponse Response
 		{
-			get { return _resposne; }
+			get { return _response; }
 		}
 
 		public object this[string name]
@@ -44,7 +44,7 @@ namespace Seldelor.Mvc.WebAbstraction
 			// instances.
 			_cache = new WebCache(context.Cache);
 			_request = new WebRequest(context.Request);
-			_resposne = new WebResponse(context.Response);
+			_response = new WebResponse(context.Response);
 		}
 	}
 }
