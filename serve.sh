@@ -8,7 +8,7 @@ PORT=${1:-8080}
 SITE=$(realpath "${2:-example}")
 RUN=$PWD/run/$PORT
 export MONO_URI_DOTNETRELATIVEORABSOLUTE=true
-for project in src/Seldelor.Mvc/Seldelor.Mvc.csproj 001_SeldelorMinificationYuiCompresso/*.csproj 003_SeldelorMinificationMsAjaxMinifi/*.csproj; do
+for project in src/Seldelor.Mvc/Seldelor.Mvc.csproj src/Seldelor.Minification.YuiCompressor/*.csproj 003_SeldelorMinificationMsAjaxMinifi/*.csproj; do
   dotnet build "$project" -c Release -nologo -v q
 done
 mkdir -p "$SITE/bin" "$RUN/tmp"
