@@ -8,11 +8,11 @@ PORT=${1:-8080}
 SITE=$(realpath "${2:-example}")
 RUN=$PWD/run/$PORT
 export MONO_URI_DOTNETRELATIVEORABSOLUTE=true
-for project in src/Seldelor.Mvc/Seldelor.Mvc.csproj src/Seldelor.Minification.YuiCompressor/*.csproj 003_SeldelorMinificationMsAjaxMinifi/*.csproj; do
+for project in src/Seldelor.Mvc/Seldelor.Mvc.csproj src/Seldelor.Minification.YuiCompressor/*.csproj src/Seldelor.Minification.MsAjaxMinifier/*.csproj; do
   dotnet build "$project" -c Release -nologo -v q
 done
 mkdir -p "$SITE/bin" "$RUN/tmp"
-for assembly in src/*/bin/Release/net48/*.dll 00*/bin/Release/net48/*.dll; do cp "$assembly" "$SITE/bin/"; done
+for assembly in src/*/bin/Release/net48/*.dll; do cp "$assembly" "$SITE/bin/"; done
 cat > "$RUN/nginx.conf" <<CONF
 daemon off;
 worker_processes 1;
