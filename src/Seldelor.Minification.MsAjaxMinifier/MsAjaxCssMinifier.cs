@@ -16,16 +16,16 @@ namespace Seldelor.Minification.MsAjaxMinifier
         /// </summary>
         public MsAjaxCssMinifier()
         {
-            var configSection = ConfigSectionHandler.Instance.Css;
+            var options = ConfigSectionHandler.Instance.Css;
             _minifier = new Minifier();
             _settings = new CssSettings
             {
-                ColorNames = configSection.ColorNames,
-                CommentMode = configSection.CommentMode,
-                ExpandOutput = configSection.ExpandOutput,
-                IndentSpaces = configSection.IndentSpaces,
-                Severity = configSection.Severity,
-                TermSemicolons = configSection.TermSemicolons,
+                ColorNames = options.ColorNames,
+                CommentMode = options.CommentMode,
+                ExpandOutput = options.ExpandOutput,
+                IndentSpaces = options.IndentSpaces,
+                Severity = options.Severity,
+                TermSemicolons = options.TermSemicolons,
             };
         }
 

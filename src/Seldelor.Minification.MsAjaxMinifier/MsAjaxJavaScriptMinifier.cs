@@ -16,23 +16,23 @@ namespace Seldelor.Minification.MsAjaxMinifier
         /// </summary>
         public MsAjaxJavaScriptMinifier()
         {
-            var configSection = ConfigSectionHandler.Instance.JavaScript;
+            var options = ConfigSectionHandler.Instance.JavaScript;
             _minifier = new Minifier();
             _settings = new CodeSettings
             {
-                CollapseToLiteral = configSection.CollapseToLiteral,
-                CombineDuplicateLiterals = configSection.CombineDuplicateLiterals,
-                EvalTreatment = configSection.EvalTreatment,
-                IndentSize = configSection.IndentSize,
-                InlineSafeStrings = configSection.InlineSafeStrings,
-                LocalRenaming = configSection.LocalRenaming,
-                MacSafariQuirks = configSection.MacSafariQuirks,
-                MinifyCode = configSection.MinifyCode,
-                OutputMode = configSection.OutputMode,
-                PreserveFunctionNames = configSection.PreserveFunctionNames,
-                RemoveFunctionExpressionNames = configSection.RemoveFunctionExpressionNames,
-                RemoveUnneededCode = configSection.RemoveUnneededCode,
-                StripDebugStatements = configSection.StripDebugStatements,
+                CollapseToLiteral = options.CollapseToLiteral,
+                CombineDuplicateLiterals = options.CombineDuplicateLiterals,
+                EvalTreatment = options.EvalTreatment,
+                IndentSize = options.IndentSize,
+                InlineSafeStrings = options.InlineSafeStrings,
+                LocalRenaming = options.LocalRenaming,
+                MacSafariQuirks = options.MacSafariQuirks,
+                MinifyCode = options.MinifyCode,
+                OutputMode = options.OutputMode,
+                PreserveFunctionNames = options.PreserveFunctionNames,
+                RemoveFunctionExpressionNames = options.RemoveFunctionExpressionNames,
+                RemoveUnneededCode = options.RemoveUnneededCode,
+                StripDebugStatements = options.StripDebugStatements,
             };
         }
 
@@ -42,8 +42,7 @@ namespace Seldelor.Minification.MsAjaxMinifier
         /// </summary>
         public string Minify(string content)
         {
-            var result = _minifier.MinifyJavaScript(content, _settings);
-            return result;
+            return _minifier.MinifyJavaScript(content, _settings);
         }
     }
 }
